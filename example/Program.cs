@@ -80,9 +80,8 @@ public static class Host
         for (int i = 0; i < rooms.Length; i++)
         {
             GameObject room = new GameObject(rooms[i]) { tag = rooms[i] };
-            BoxCollider box = room.AddComponent<BoxCollider>();
-            box.center = new Vector3(0f, 1f, 10f * (i + 1));
-            box.size = new Vector3(20f, 6f, 8f);
+            room.transform.position = new Vector3(0f, 1f, 10f * (i + 1));
+            room.AddComponent<BoxCollider>().size = new Vector3(20f, 6f, 8f);
             room.AddComponent<CheckForPlayerInRoom>();
         }
     }

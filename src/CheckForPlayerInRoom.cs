@@ -13,9 +13,9 @@ public class CheckForPlayerInRoom : MonoBehaviour
 
     void Update()
     {
-        // Tests for any collider tagged Player inside a box whose half extents are half the
-        // BoxCollider size; the flag is only ever set to true here.
-        foreach (Collider collider in Physics.OverlapBox(boxCol.center, new Vector3(boxCol.size.x / 2, boxCol.size.y / 2, boxCol.size.z / 2)))
+        // Tests for any collider tagged Player inside the BoxCollider's box, placed, scaled and
+        // turned as this object is; the flag is only ever set to true here.
+        foreach (Collider collider in Physics.OverlapBox(transform.TransformPoint(boxCol.center), new Vector3(boxCol.size.x * transform.lossyScale.x / 2, boxCol.size.y * transform.lossyScale.y / 2, boxCol.size.z * transform.lossyScale.z / 2), transform.rotation))
         {
             if (collider.CompareTag("Player")) 
             {

@@ -18,15 +18,16 @@ public class RotateCamera : MonoBehaviour
 
     void Update()
     {
-        // Pitch keeps accumulating from the mouse even past the limit; the rotation is only
-        // applied while it stays inside -80 to 80 degrees.
+        // A pitch step is only applied while the pitch stays inside -80 to 80 degrees; the turn
+        // always is.
         yaw += hSpeed * Input.GetAxis("Mouse X");
-        pitch -= vSpeed * Input.GetAxis("Mouse Y");
+        float nextPitch = pitch - vSpeed * Input.GetAxis("Mouse Y");
 
-        if(pitch > -80 && pitch < 80)
+        if(nextPitch > -80 && nextPitch < 80)
         {
-            transform.eulerAngles = new Vector3(pitch, yaw, 0.0f);
+            pitch = nextPitch;
         }
+        transform.eulerAngles = new Vector3(pitch, yaw, 0.0f);
 
         // Escape frees and shows the cursor. The next left click locks it again, and the flag
         // keeps the two from undoing each other in the same frame.

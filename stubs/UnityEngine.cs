@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -45,14 +44,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : Component
         {
-            foreach (Component component in components)
-            {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return null;
+            return components.OfType<T>().FirstOrDefault();
         }
 
         // The stand-in has no hierarchy, so this is the object's own component.
@@ -72,10 +64,7 @@ namespace UnityEngine
             foreach (Component component in components)
             {
                 MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (method != null)
-                {
-                    method.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
-                }
+                method?.Invoke(component, method.GetParameters().Length == 0 ? null : new[] { value });
             }
         }
     }
@@ -112,8 +101,15 @@ namespace UnityEngine
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
         public Vector3 eulerAngles;
 
+        // The stand-in has no hierarchy, so this is the local scale.
+        public Vector3 lossyScale
+        {
+            get { return localScale; }
+        }
+
         public Quaternion rotation
         {
+            get { return new Quaternion { eulerAngles = eulerAngles }; }
             set { eulerAngles = value.eulerAngles; }
         }
 
@@ -130,6 +126,11 @@ namespace UnityEngine
             v = new Vector3(v.x * MathF.Cos(z) - v.y * MathF.Sin(z), v.x * MathF.Sin(z) + v.y * MathF.Cos(z), v.z);
             v = new Vector3(v.x, v.y * MathF.Cos(x) - v.z * MathF.Sin(x), v.y * MathF.Sin(x) + v.z * MathF.Cos(x));
             return new Vector3(v.x * MathF.Cos(y) + v.z * MathF.Sin(y), v.y, v.z * MathF.Cos(y) - v.x * MathF.Sin(y));
+        }
+
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            return position + TransformDirection(new Vector3(point.x * localScale.x, point.y * localScale.y, point.z * localScale.z));
         }
 
         // Moves in the object's own space.
@@ -238,19 +239,11 @@ namespace UnityEngine
     {
         public static bool queriesHitTriggers;
 
-        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents)
+        // The boxes here do not turn, so the orientation is left unused.
+        public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default)
         {
             Vector3 min = center - halfExtents, max = center + halfExtents;
-            List<Collider> found = new List<Collider>();
-            foreach (BoxCollider box in Boxes())
-            {
-                Vector3 bMin = box.Min, bMax = box.Max;
-                if (min.x < bMax.x && bMin.x < max.x && min.y < bMax.y && bMin.y < max.y && min.z < bMax.z && bMin.z < max.z)
-                {
-                    found.Add(box);
-                }
-            }
-            return found.ToArray();
+            return Boxes().Where(box => min.x < box.Max.x && box.Min.x < max.x && min.y < box.Max.y && box.Min.y < max.y && min.z < box.Max.z && box.Min.z < max.z).ToArray<Collider>();
         }
 
         // The nearest box, on a layer in the mask, that the ray enters from outside within maxDistance.
@@ -258,12 +251,8 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             float nearest = maxDistance;
-            foreach (BoxCollider box in Boxes())
+            foreach (BoxCollider box in Boxes().Where(box => (layerMask & (1 << box.gameObject.layer)) != 0))
             {
-                if ((layerMask & (1 << box.gameObject.layer)) == 0)
-                {
-                    continue;
-                }
                 float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
                 float[] lo = { box.Min.x, box.Min.y, box.Min.z }, hi = { box.Max.x, box.Max.y, box.Max.z };
                 float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
@@ -353,7 +342,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string streamingAssetsPath = "StreamingAssets";
     }
 
     public static class Resources
@@ -379,16 +368,11 @@ namespace UnityEngine
 
     public struct Color32
     {
-        public byte r;
-        public byte g;
-        public byte b;
         public byte a;
 
+        // Only the alpha is read.
         public Color32(byte r, byte g, byte b, byte a)
         {
-            this.r = r;
-            this.g = g;
-            this.b = b;
             this.a = a;
         }
     }

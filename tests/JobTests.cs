@@ -79,10 +79,10 @@ public class JobTests
         Host.Run("mx=10 my=-20");
         Assert.Equal(30f, Find("Player").eulerAngles.y, 3);
         Assert.Equal("(40.00, 30.00, 0.00)", Find("Main Camera").eulerAngles.ToString());
-        Host.Run("my=-20");
-        Assert.Equal(40f, Find("Main Camera").eulerAngles.x, 3);
+        Host.Run("mx=10 my=-20");
+        Assert.Equal("(40.00, 60.00, 0.00)", Find("Main Camera").eulerAngles.ToString());
         Host.Run("my=5");
-        Assert.Equal(70f, Find("Main Camera").eulerAngles.x, 3);
+        Assert.Equal(30f, Find("Main Camera").eulerAngles.x, 3);
     }
 
     [Fact]
@@ -198,8 +198,9 @@ public class JobTests
     {
         Host.Load(1);
         CheckForPlayerInRoom classroom = GameObject.Find("Generic Classroom").GetComponent<CheckForPlayerInRoom>();
-        Find("Player").position = new Vector3(0f, 1f, 15f);
-        Find("Guide D").position = new Vector3(3f, 2.6f, 18f);
+        Find("Generic Classroom").localScale = new Vector3(1f, 1f, 0.5f);
+        Find("Player").position = new Vector3(0f, 1f, 16.5f);
+        Find("Guide D").position = new Vector3(3f, 2.6f, 19f);
         Host.Run("");
         Assert.False(classroom.isPlayerIn);
         Host.Run("w *10");
