@@ -50,7 +50,7 @@ public class PlayPauseVideo : MonoBehaviour
 
                 // Alpha 90 of 255 shows the icon faintly while the guide is targeted. Alpha 0
                 // below hides it when the ray hits nothing.
-                playSignObj.GetComponent<Image>().color = new Color32(255, 255, 255, 90);
+                playSignObj.color = new Color32(255, 255, 255, 90);
                 // A click only toggles a clip that is playing or paused; a clip that is still
                 // loading or has not started is left alone.
                 if (Input.GetMouseButtonDown(0))
@@ -66,7 +66,7 @@ public class PlayPauseVideo : MonoBehaviour
         }
         else
         {
-            playSignObj.GetComponent<Image>().color = new Color32(255, 255, 255, 0);
+            playSignObj.color = new Color32(255, 255, 255, 0);
         }
     }
 }
